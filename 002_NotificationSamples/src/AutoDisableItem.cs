@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Derives from PoolItem, so it carries the cached transform and GameObject fields.
+/// </summary>
+public class AutoDisableItem : PoolItem
+{
+    /// <summary>
+    /// Public field, so Unity serializes it and it can be set per prefab in the Inspector.
+    /// </summary>
+    public float timeExist;
+
+    private void OnEnable()
+    {
+    }
+
+    private void Disable()
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using _GAME.Scripts;
+using UnityEngine;
+
+[Serializable]
+public class CustomException : Exception
+{
+    [field: NonSerialized]
+    public override string StackTrace { get; }
+
+    /// <summary>
+    /// Theo dõi lỗi
+    /// </summary>
+    public static void Fire(string name, string log)
+    {
+        // The name argument is not passed on; only the log text is forwarded.
+        FirebaseFunctionsManager.Ins.HandleException(log);
+    }
+
+}

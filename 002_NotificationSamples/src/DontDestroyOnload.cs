@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Awake is empty, so the component does nothing on its own.
+/// </summary>
+public class DontDestroyOnload : MonoBehaviour
+{
+    private void Awake() {
+    }        
+}
