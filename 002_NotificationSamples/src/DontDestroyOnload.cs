@@ -1,10 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Awake is empty, so the component does nothing on its own.
+/// Keeps its GameObject across scene loads.
 /// </summary>
 public class DontDestroyOnload : MonoBehaviour
 {
     private void Awake() {
+        DontDestroyOnLoad(gameObject);
     }        
 }

@@ -49,13 +49,13 @@ public class FirebaseRemoteConfig : Singleton<FirebaseRemoteConfig>
         InitRemoteConfig();
         
         inited = true;
-        // A single planet in the player data marks a new player; whichever of this or a successful
-        // fetch comes first ends loading.
+        // A player still on level 1 is a new player; whichever of this or a successful fetch comes
+        // first ends loading.
         IdleEventManager.Ins.state.AddListener(tt =>
         {
             if (tt == IdleEventManager.State.AfterLoadPlayerData)
             {
-                EndLoad(PlayerData.Ins.planetDatas.Count == 1);
+                EndLoad(GameManager.Ins.PlayerCurLevel == 1);
             }
         });
     }
@@ -95,7 +95,7 @@ public class FirebaseRemoteConfig : Singleton<FirebaseRemoteConfig>
         if (loaded) return;
         loaded = true;
 
-        PDebug.Log("RCOnLoaded");
+        Logger.Log("RCOnLoaded");
         OnLoaded?.Invoke();
         
     }
@@ -125,7 +125,7 @@ public class FirebaseRemoteConfig : Singleton<FirebaseRemoteConfig>
             Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.SetDefaultsAsync(FirebaseVariable.Ins.GetVariableDic())
                 .ContinueWithOnMainThread(task =>
                 {
-                    PDebug.Log("RC "+ "remote default loaded");;
+                    Logger.Log("RC "+ "remote default loaded");;
                     Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.FetchAndActivateAsync().ContinueWithOnMainThread(FetchComplete);
                 });
     }
@@ -133,11 +133,11 @@ public class FirebaseRemoteConfig : Singleton<FirebaseRemoteConfig>
     private void FetchComplete(Task fetchTask)
     {
         if (fetchTask.IsCanceled) {
-            PDebug.Log("Fetch canceled.");
+            Logger.Log("Fetch canceled.");
         } else if (fetchTask.IsFaulted) {
-            PDebug.Log("Fetch encountered an error.");
+            Logger.Log("Fetch encountered an error.");
         } else if (fetchTask.IsCompleted) {
-            PDebug.Log("Fetch completed successfully!");
+            Logger.Log("Fetch completed successfully!");
         }
         // Keys update only on a Success status; cancel or fault just logs and leaves loading to
         // the player data event.
@@ -150,20 +150,19 @@ public class FirebaseRemoteConfig : Singleton<FirebaseRemoteConfig>
     }
     void UpdateKeysFromRemote()
     {
-        // EndLoad runs before the fields below are copied, so OnLoaded handlers still see the old
-        // values.
+        // The fields are copied before EndLoad, so OnLoaded handlers see the new values.
         FirebaseVariable.k_loadFirstTime = true;
-        EndLoad();
         timeBetweenInter = (float)RemoteConfigManager.TIME_BETWEEN_INTER;
         levelsSet = RemoteConfigManager.LEVELS_SET;
 
         this.isShowAOA = RemoteConfigManager.SHOW_ADS_AOA;
+        EndLoad();
 
     }
     
     
     public List<FieldInfo> GetAllFields()
     {
-        return new List<FieldInfo>();
+        return new List<FieldInfo>(GetType().GetFields(BindingFlags.Public | BindingFlags.Instance));
     }
 }

@@ -1,6 +1,7 @@
 using Firebase.Analytics;
 using UnityEngine;
 using Firebase;
+using Firebase.Extensions;
 
 public class FirebaseUtils : Singleton<FirebaseUtils>
 {
@@ -15,6 +16,21 @@ public class FirebaseUtils : Singleton<FirebaseUtils>
     // Start is called before the first frame update
     void Start()
     {
+    }
+
+    /// <summary>
+    /// Checks Firebase's dependencies, sets the status and raises OnInitialized; analytics events
+    /// queued until then are sent.
+    /// </summary>
+    public void Init()
+    {
+        var check = FirebaseApp.CheckAndFixDependenciesAsync();
+        check.ContinueWithOnMainThread(task =>
+        {
+            firebaseStatus = check.Result == DependencyStatus.Available ? FirebaseStatus.Ready : FirebaseStatus.Failed;
+            OnInitialized?.Invoke(IsReady());
+            AnalyticUtils.SendQueue();
+        });
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using _GAME.Scripts.Entities;
 using UnityEngine;
 
 /// <summary>

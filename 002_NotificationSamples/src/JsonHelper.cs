@@ -6,17 +6,17 @@ public static class JsonHelper
 {
     public static List<T> FromJson<T>(string json)
     {
-        return null;
+        return JsonUtility.FromJson<Wrapper<T>>(json).Items;
     }
 
     public static string ToJson<T>(List<T> array)
     {
-        return null;
+        return ToJson(array, false);
     }
 
     public static string ToJson<T>(List<T> array, bool prettyPrint)
     {
-        return null;
+        return JsonUtility.ToJson(new Wrapper<T> { Items = array }, prettyPrint);
     }
 
     /// <summary>

@@ -35,10 +35,13 @@ public class LoadingScreen : MonoBehaviour {
         progressIm.gameObject.SetActive(false);
         
         loadingTxt.gameObject.SetActive(false);
+        GameConfig.OnDoneAdLoadAOA += OnLoadAdAOADone;
+        GameConfig.OnClosedAOA += OnClosedAOA;
+        FirebaseRemoteConfig.Ins.OnLoaded += OnLoadedRemoteConfig;
     }
 
     void Update() {
-        // Once the ad-loaded handler sets this, text and bar updates stop for good.
+        // While the app-open ad shows, text and bar updates stop.
         if (_isShowAOA)
         {
             return;
@@ -100,13 +103,14 @@ public class LoadingScreen : MonoBehaviour {
 
     void ChangeText(int count)
     {
-        // Cycles 0 to 3, e.g. count 5 yields one dot; the built string is not assigned anywhere.
+        // Cycles 0 to 3, e.g. count 5 yields one dot.
         count = count % 4;
         string payload = "";
         for (int i = 0; i < count; i++)
         {
             payload += ".";
         }
+        loadingTxt.text = "Loading" + payload;
     }
 
     void OnLoadAdAOADone()
@@ -120,9 +124,22 @@ public class LoadingScreen : MonoBehaviour {
 
     void OnClosedAOA()
     {
-     
+        _isShowAOA = false;
+        ShowProgress();
     }
     void OnLoadedRemoteConfig()
     {
+        if (FirebaseRemoteConfig.Ins.isShowAOA)
+        {
+            AdsManager.Ins.ShowAppOpenAd();
+            return;
+        }
+        ShowProgress();
+    }
+
+    void ShowProgress()
+    {
+        progressIm.gameObject.SetActive(true);
+        loadingTxt.gameObject.SetActive(true);
     }
 }

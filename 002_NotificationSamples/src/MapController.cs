@@ -112,17 +112,14 @@ public class MapController : Singleton<MapController>
 
         foreach (var directory in directories)
         {
-            string[] filePaths = System.IO.Directory.GetFiles(directory);
+            string[] filePaths = System.IO.Directory.GetFiles(directory).OrderBy(f => f).ToArray();
             foreach (var filePath in filePaths)
             {
-                // Paths are split on a backslash, so only backslash-separated paths produce
-                // entries.
-                int index = filePath.LastIndexOf(@"\");
+                int index = filePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                 if (index > 0)
                 {
-                    // Cuts the last three characters, taking the extension off a name like
-                    // "Map1.ab" to give "Map1".
-                    int lastIndex = (filePath.Length - 3);
+                    // Cuts the extension off a name like "Map1.json" to give "Map1".
+                    int lastIndex = filePath.LastIndexOf('.');
                     mapPaths.Add("Levels/" + filePath.Substring(index + 1, lastIndex-index-1));
                     Debug.LogError(filePath.Substring(index + 1, lastIndex-index-1));
                 }

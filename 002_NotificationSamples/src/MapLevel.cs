@@ -23,5 +23,5 @@ public class MapLevel : ScriptableObject
     /// A level counts as bonus only when the current level is a multiple of 20 and its first stage
     /// is a bonus stage.
     /// </summary>
-    public bool isBonusLevel => ProfileData.Instance.currentLevel % 20 == 0 && stages[0].IsBonusStage();
+    public bool isBonusLevel => GameManager.Instance.PlayerCurLevel % 20 == 0 && stages[0].IsBonusStage();
 }

@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using EndlessRunner;
 using Firebase.Analytics;
 using UnityEngine;
 

@@ -42,20 +42,20 @@ public partial class UIGamePlay : MonoBehaviour
     private void ShowSkinPopup()
     {
         SoundManager.Ins.PlayEffectSound(SoundManager.Ins.clickSound);
-        UIManager.Ins.OpenUI(UIID.SkinPopup);
+        UIController.Ins.OpenUI(UIID.SkinPopup);
     }
     public void RemoveAds()
     {
         removeAds.gameObject.SetActive(false);
-        DataManager.Ins.gameData.playerData.isRemoveAds = true;
-        DataManager.Ins.SavePlayer();
+        GameManager.Ins.IsRemoveAds = true;
+        PlayerPrefs.Save();
         this.isHasIAP = false;
     }
 
     private void ShowSettingPopup()
     {
         SoundManager.Ins.PlayEffectSound(SoundManager.Ins.clickSound);
-        UIManager.Ins.OpenUI(UIID.Setting);
+        UIController.Ins.OpenUI(UIID.Setting);
     }
 
     /// <summary>
@@ -115,6 +115,15 @@ public partial class UIGamePlay : MonoBehaviour
                 (100 - progressForLevel[1]), 0.25f);
             SetCompleteIcon(2, progress >= 100);
         }
+    }
+
+    /// <summary>
+    /// Plays the icon's complete effect once its segment is complete.
+    /// </summary>
+    public void SetCompleteIcon(int index, bool isComplete)
+    {
+        if (isComplete && !completeEffects[index].isPlaying)
+            completeEffects[index].Play();
     }
 
     public void StartGame()

@@ -61,8 +61,8 @@ public class UIRating : MonoBehaviour
     {
         SoundManager.Ins.PlayEffectSound(SoundManager.Ins.clickSound);
         gameObject.SetActive(false);
-        DataManager.Ins.gameData.playerData.isReviewed = true;
-        DataManager.Ins.SavePlayer();
+        GameManager.Ins.PlayerRated = true;
+        PlayerPrefs.Save();
     }
 
     /// <summary>

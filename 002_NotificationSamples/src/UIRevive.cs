@@ -32,7 +32,7 @@ public class UIRevive : MonoBehaviour
                 skipFirstAd = true;
                 // Stops the countdown so its completion cannot call Skip after the revive.
                 reviveAdsTween?.Kill();
-                UIManager.Ins.CloseUI(UIID.Revive);
+                UIController.Ins.CloseUI(UIID.Revive);
             }
         });
     }
@@ -43,7 +43,7 @@ public class UIRevive : MonoBehaviour
 
         SoundManager.Ins.PlayEffectSound(SoundManager.Ins.clickSound);
         
-        UIManager.Ins.CloseUI(UIID.Revive);
+        UIController.Ins.CloseUI(UIID.Revive);
 
 
         SceneController.Ins.followTarget = false;
@@ -51,7 +51,7 @@ public class UIRevive : MonoBehaviour
         reviveAdsTween?.Kill();
         reviveSeq?.Kill();
 
-        UIManager.Ins.OpenUI(UIID.Resurrection);
+        UIController.Ins.OpenUI(UIID.Resurrection);
     }
 
     public void Open()

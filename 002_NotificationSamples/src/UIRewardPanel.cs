@@ -18,6 +18,7 @@ public class UIRewardPanel : MonoBehaviour
     public int timeShowSkipBtn;
     private Tween rewardTween;
     private int baseRewardValue;
+    public int BaseRewardValue => baseRewardValue;
     private float currentValue;
     private Sequence rewardSeq;
 
@@ -33,12 +34,12 @@ public class UIRewardPanel : MonoBehaviour
     private void Skip()
     {
         SoundManager.Ins.PlayEffectSound(SoundManager.Ins.clickSound);
-        UIManager.Ins.CloseUI(UIID.RewardPanel);
+        UIController.Ins.CloseUI(UIID.RewardPanel);
 
-        UIManager.Ins.OpenUI(UIID.Victory);
+        UIController.Ins.OpenUI(UIID.Victory);
 
-        DataManager.Ins.gameData.playerData.AddCoins(baseRewardValue);
-        DataManager.Ins.SavePlayer();
+        GameManager.Ins.PlayerCoin += baseRewardValue;
+        PlayerPrefs.Save();
     }
     private float cacheValue;
 
@@ -52,11 +53,11 @@ public class UIRewardPanel : MonoBehaviour
                 // tween's newest value. multiplyValues is indexed by rangeValues position.
                 int rewardValue = baseRewardValue * multiplyValues[GetIndexOfValue(cacheValue)];
 
-                DataManager.Ins.gameData.playerData.AddCoins(rewardValue);
+                GameManager.Ins.PlayerCoin += rewardValue;
 
-                DataManager.Ins.SavePlayer();
+                PlayerPrefs.Save();
 
-                UIManager.Ins.CloseUI(UIID.RewardPanel);
+                UIController.Ins.CloseUI(UIID.RewardPanel);
             }
         });
     }

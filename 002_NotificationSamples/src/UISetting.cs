@@ -46,14 +46,14 @@ public class UISetting : MonoBehaviour
     private void ChangeVibration()
     {
         SoundManager.Ins.PlayEffectSound(SoundManager.Ins.clickSound);
-        bool isOn = DataManager.Ins.gameData.playerData.isVibration;
+        bool isOn = GameManager.Ins.IsVibrationOn;
         isOn = !isOn;
 
-        DataManager.Ins.gameData.playerData.isVibration = isOn;
+        GameManager.Ins.IsVibrationOn = isOn;
 
         HapticManager.Ins.SetActiveHaptic(isOn);
 
-        DataManager.Ins.SavePlayer();
+        PlayerPrefs.Save();
 
         SetDefaults();
     }
@@ -61,14 +61,14 @@ public class UISetting : MonoBehaviour
     private void ChangeMusic()
     {
         SoundManager.Ins.PlayEffectSound(SoundManager.Ins.clickSound);
-        bool isOn = DataManager.Ins.gameData.playerData.isMusic;
+        bool isOn = GameManager.Ins.IsMusicOn;
         isOn = !isOn;
 
-        DataManager.Ins.gameData.playerData.isMusic = isOn;
+        GameManager.Ins.IsMusicOn = isOn;
 
         SoundManager.Ins.SetActiveMusic(isOn);
 
-        DataManager.Ins.SavePlayer();
+        PlayerPrefs.Save();
 
         SetDefaults();
     }
@@ -76,14 +76,14 @@ public class UISetting : MonoBehaviour
     private void ChangeSound()
     {
         SoundManager.Ins.PlayEffectSound(SoundManager.Ins.clickSound);
-        bool isOn = DataManager.Ins.gameData.playerData.isSound;
+        bool isOn = GameManager.Ins.IsSoundOn;
         isOn = !isOn;
 
-        DataManager.Ins.gameData.playerData.isSound = isOn;
+        GameManager.Ins.IsSoundOn = isOn;
 
         SoundManager.Ins.SetActiveSfx(isOn);
 
-        DataManager.Ins.SavePlayer();
+        PlayerPrefs.Save();
 
 
         SetDefaults();
@@ -94,17 +94,17 @@ public class UISetting : MonoBehaviour
     /// </summary>
     private void SetDefaults()
     {
-        bool isSoundOn = DataManager.Ins.gameData.playerData.isSound;
+        bool isSoundOn = GameManager.Ins.IsSoundOn;
 
         Debug.Log(isSoundOn);
 
         soundBtn.GetComponent<Image>().sprite = soundSprites[isSoundOn ? 0 : 1];
 
-        bool isMusicOn = DataManager.Ins.gameData.playerData.isMusic;
+        bool isMusicOn = GameManager.Ins.IsMusicOn;
 
         musicBtn.GetComponent<Image>().sprite = musicSprites[isMusicOn ? 0 : 1];
 
-        bool isVibrationOn = DataManager.Ins.gameData.playerData.isVibration;
+        bool isVibrationOn = GameManager.Ins.IsVibrationOn;
 
         vibrationBtn.GetComponent<Image>().sprite = vibrationSprites[isVibrationOn ? 0 : 1];
     }

@@ -43,7 +43,7 @@ public partial class UIShop : MonoBehaviour
 
     void ClosePopup()
     {
-        Hide();
+        this.Hide();
     }
 
     void BuyRandomByCoin()

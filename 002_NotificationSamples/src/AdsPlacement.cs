@@ -1,0 +1,4 @@
+public enum AdsPlacement
+{
+    shops_coins,
+}

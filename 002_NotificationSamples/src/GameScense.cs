@@ -1,0 +1,5 @@
+public enum GameScense
+{
+    LOADING,
+    LOBBY,
+}

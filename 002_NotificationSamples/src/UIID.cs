@@ -1,0 +1,9 @@
+public enum UIID
+{
+    SkinPopup,
+    Setting,
+    Revive,
+    Resurrection,
+    RewardPanel,
+    Victory,
+}
