@@ -39,13 +39,12 @@ public static class Scenes
     static void BuildLoading()
     {
         var manager = Root<GameManager>("GameManager");
-        manager.gameObject.AddComponent<DontDestroyOnload>();
         var loading = Root<LoadingScreen>("LoadingCanvas");
-        loading.gameObject.AddComponent<DontDestroyOnload>();
         Set(loading, "timeToChangeTxt", 0.25f, "loadingTime", 1.5f, "loadingMaxTime", 5f);
         Set(manager, "loadingScreen", loading.gameObject);
         Root<FirebaseRemoteConfig>("FirebaseRemoteConfig");
         Set(Root<AppsFlyerInit>("AppsFlyer"), "appsFlyerKey", "appsflyer-dev-key", "iosAppId", "0");
+        foreach (var root in roots) root.AddComponent<DontDestroyOnload>();
         Activate();
     }
 

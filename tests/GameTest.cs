@@ -50,6 +50,11 @@ public abstract class GameTest : IDisposable
     protected static void LaunchToMainScene()
     {
         Scenes.Launch();
+        RunToMainScene();
+    }
+
+    protected static void RunToMainScene()
+    {
         Assert.True(RunUntil(() => MapController.instance != null && MapController.instance.GetCurrentMapLevel() != null
             && UnityEngine.Object.FindObjectOfType<LoadingScreen>() == null));
     }

@@ -13,6 +13,9 @@ public class AppsFlyerInit : AppsFlyer
 
     private void Awake()
     {
+        instance = this;
+        initSDK(appsFlyerKey, iosAppId, this);
+        startSDK();
     }
 
 #region EVENT:
@@ -21,6 +24,12 @@ public class AppsFlyerInit : AppsFlyer
     /// </summary>
     public static void LogEvent(string eventName, Dictionary<string, object> param = null)
     {
+        var values = new Dictionary<string, string>();
+        if (param != null)
+        {
+            foreach (var kv in param) values[kv.Key] = kv.Value?.ToString();
+        }
+        sendEvent(eventName, values);
     }
 #endregion
 }

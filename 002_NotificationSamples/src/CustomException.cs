@@ -13,8 +13,7 @@ public class CustomException : Exception
     /// </summary>
     public static void Fire(string name, string log)
     {
-        // The name argument is not passed on; only the log text is forwarded.
-        FirebaseFunctionsManager.Ins.HandleException(log);
+        FirebaseFunctionsManager.Ins.HandleException(name + ": " + log);
     }
 
 }
