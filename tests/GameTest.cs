@@ -22,6 +22,7 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("FIREBASE_REMOTE_CONFIG", null);
         typeof(FirebaseRemoteConfig).GetField("inited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         FirebaseUtils.firebaseStatus = FirebaseUtils.FirebaseStatus.Init;
+        BadCollect.inTuto = false;
         Application.logMessageReceived += OnLog;
     }
 

@@ -91,8 +91,11 @@ public class InputController : Singleton<InputController>
         doMouseUp?.Invoke(pointEnd);
     }
 
+    /// <summary>
+    /// True where an active 2D collider lies under the point.
+    /// </summary>
     public bool OverCollider(Vector3 position)
     {
-        return true;
+        return Physics2D.OverlapPointNonAlloc(position, results) > 0;
     }
 }

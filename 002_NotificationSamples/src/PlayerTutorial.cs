@@ -8,6 +8,7 @@ public class PlayerTutorial : MonoBehaviour
     [SerializeField] private Animator animator;
 
     private StageScript _stageParent;
+    private bool _isLoggedTutorialShow;
 
     /// <summary>
     /// Picks the dance by the part of this object's name after its last underscore, not by what was
@@ -43,8 +44,15 @@ public class PlayerTutorial : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Inside an obstacle, the hint points to the side away from it.
+    /// </summary>
     private void OnTriggerStay(Collider other)
     {
+        if (other.CompareTag("Obstacle"))
+        {
+            ShowSuggestDirection(other.transform.position.x > transform.position.x);
+        }
     }
     
     public void SetFloatAnimator(int progress, float currentScale)
@@ -63,12 +71,18 @@ public class PlayerTutorial : MonoBehaviour
 
     private void ShowSuggestDirection(bool isLeft)
     {
-        
+        UITutorial tutorial = UIController.Ins.uiTutorial;
+        if (!tutorial.IsOnShowTutorial)
+        {
+            tutorial.ShowTutorial();
+            LogEventTutorialShow();
+        }
+        tutorial.ShowHelpArrow(isLeft);
     }
 
     private void HiddenSuggestDirection()
     {
-        
+        UIController.Ins.uiTutorial.HiddenAll();
     }
 
     public void SetParent(StageScript parent)
@@ -78,6 +92,8 @@ public class PlayerTutorial : MonoBehaviour
 
     private void LogEventTutorialShow()
     {
-        
+        if (_isLoggedTutorialShow) return;
+        _isLoggedTutorialShow = true;
+        AnalyticUtils.LogEvent(EventName.SHOW_TUTORIAL);
     }
 }

@@ -14,21 +14,32 @@ public class UITutorial : MonoBehaviour
 
     private void OnEnable()
     {
+        leftArrow.SetActive(false);
+        rightArrow.SetActive(false);
+        avoidGo.SetActive(false);
     }
 
     public void ShowTutorial()
     {
+        gameObject.SetActive(true);
+        BadCollect.inTuto = true;
     }
 
     public void ShowHelpArrow(bool isLeftArrow)
     {
+        leftArrow.SetActive(isLeftArrow);
+        rightArrow.SetActive(!isLeftArrow);
     }
 
     public void HiddenAll()
     {
+        OnEnable();
+        gameObject.SetActive(false);
+        BadCollect.inTuto = false;
     }
 
     public void ShowAvoidImage()
     {
+        avoidGo.SetActive(true);
     }
 }
