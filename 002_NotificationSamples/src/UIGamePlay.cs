@@ -32,8 +32,20 @@ public partial class UIGamePlay : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// Shows the coins and follows their changes while the HUD is shown.
+    /// </summary>
     private void OnEnable()
     {
+        _lastMoney = GameManager.Ins.PlayerCoin;
+        moneyTxt.text = _lastMoney.ToString();
+        GameManager.Ins.OnPlayerCoinChange += OnPlayerChangeCoin;
+        removeAds.SetActive(!GameManager.Ins.IsRemoveAds);
+    }
+
+    private void OnDisable()
+    {
+        GameManager.Ins.OnPlayerCoinChange -= OnPlayerChangeCoin;
     }
 
     /// <summary>

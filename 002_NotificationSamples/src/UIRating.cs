@@ -31,6 +31,12 @@ public class UIRating : MonoBehaviour
 
     private void OnEnable()
     {
+        _starCount = 0;
+        okBtn.interactable = false;
+        foreach (var star in starBtns)
+        {
+            star.GetComponent<Image>().sprite = starSprites[1];
+        }
     }
 
     /// <summary>
@@ -55,7 +61,8 @@ public class UIRating : MonoBehaviour
     }
 
     /// <summary>
-    /// Records the review as done and saves it so the flag persists.
+    /// Records the review as done and saves it so the flag persists. The review flow runs on the
+    /// GameManager, so it goes on after this popup hides.
     /// </summary>
     private void OpenInAppReview()
     {
@@ -63,6 +70,7 @@ public class UIRating : MonoBehaviour
         gameObject.SetActive(false);
         GameManager.Ins.PlayerRated = true;
         PlayerPrefs.Save();
+        GameManager.Ins.StartCoroutine(IRequestReviewPopup());
     }
 
     /// <summary>
