@@ -8,18 +8,28 @@ public class ShopSkinData : ScriptableObject
     public int[] skinCosts;
 
     /// <summary>
-    /// Always reports not enough coin.
+    /// The next skin's price: skinCosts at the count of skins bought (skin 0 is free), the last
+    /// price once past the end.
     /// </summary>
-    public bool IsEnoughCoin()
+    public int GetCost()
     {
-        return false;
+        int bought = GameManager.Ins.PlayerUnlockSkins.Count - 1;
+        return skinCosts[Mathf.Clamp(bought, 0, skinCosts.Length - 1)];
     }
 
     /// <summary>
-    /// Always returns zero.
+    /// Whether the player's coins pay for the next skin.
+    /// </summary>
+    public bool IsEnoughCoin()
+    {
+        return GameManager.Ins.PlayerCoin >= GetCost();
+    }
+
+    /// <summary>
+    /// Ads to watch for the next skin: one more for each skin owned.
     /// </summary>
     public int GetCostBuyByAds()
     {
-        return 0;
+        return GameManager.Ins.PlayerUnlockSkins.Count;
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;
@@ -33,8 +34,22 @@ public partial class UIShop : MonoBehaviour
         buyByCoinBtn.onClick.AddListener(BuyRandom);
     }
 
+    /// <summary>
+    /// One item per skin, made once from the template under content.
+    /// </summary>
     void OnEnable()
     {
+        if (_items.Count == 0)
+        {
+            for (int i = 0; i < skinData.infos.Count; i++)
+            {
+                ShopItem shopItem = Instantiate(item, content);
+                shopItem.OnShow(skinData.infos[i], i, OnSelectUnlockSkin, OnSelectNotUnlock);
+                _items.Add(shopItem);
+            }
+            item.gameObject.SetActive(false);
+        }
+        ShowDefaults();
     }
 
     void OnDisable()
@@ -60,25 +75,63 @@ public partial class UIShop : MonoBehaviour
 
     void UnlockRandom()
     {
+        StartCoroutine(IUnlockSkin(new List<int>(), -1));
     }
 
+    List<int> GetLockedSkins()
+    {
+        return Enumerable.Range(0, skinData.infos.Count).Where(i => !GameManager.Ins.PlayerUnlockSkins.Contains(i)).ToList();
+    }
+
+    /// <summary>
+    /// Unlocks the given locked skin, else a random locked one outside dontUnlockSkins.
+    /// </summary>
     IEnumerator IUnlockSkin(List<int> dontUnlockSkins, int index)
     {
         // Waits timeBuy seconds before anything else; repeated clicks start overlapping
         // coroutines.
         yield return new WaitForSeconds(timeBuy);
+        List<int> lockedSkins = GetLockedSkins().Where(i => !dontUnlockSkins.Contains(i)).ToList();
+        if (!skinData.IsEnoughCoin() || lockedSkins.Count == 0) yield break;
+        if (!lockedSkins.Contains(index))
+            index = lockedSkins[Random.Range(0, lockedSkins.Count)];
+
+        GameManager.Ins.PlayerCoin -= skinData.GetCost();
+        List<int> unlocks = GameManager.Ins.PlayerUnlockSkins;
+        unlocks.Add(index);
+        GameManager.Ins.PlayerUnlockSkins = unlocks;
+        GameManager.Ins.PlayerEquipSkinIndex = index;
+        OnChangeBuySkin(index);
     }
 
     void CheckCantUnlockAndShowBtn()
     {
+        bool canUnlock = GetLockedSkins().Count > 0 && skinData.IsEnoughCoin();
+        buyRandomBtn.interactable = canUnlock;
+        buyByCoinBtn.interactable = canUnlock;
     }
 
+    /// <summary>
+    /// Owned skins unlocked, the equipped one marked, the next price, the ads count and the buy buttons.
+    /// </summary>
     void ShowDefaults()
     {
+        for (int i = 0; i < _items.Count; i++)
+        {
+            _items[i].OnChangeOnBuy(GameManager.Ins.PlayerUnlockSkins.Contains(i) ? i : -1);
+            _items[i].OnChangeSelectSkin(GameManager.Ins.PlayerEquipSkinIndex);
+        }
+        costTxt.text = skinData.GetCost().ToString();
+        ShowAdsCount();
+        CheckCantUnlockAndShowBtn();
     }
 
     void OnSelectUnlockSkin(int index)
     {
+        if (!GameManager.Ins.PlayerUnlockSkins.Contains(index)) return;
+        GameManager.Ins.PlayerEquipSkinIndex = index;
+        foreach (var shopItem in _items)
+            shopItem.OnChangeSelectSkin(index);
     }
 
     void OnSelectNotUnlock(int index)
@@ -89,10 +142,14 @@ public partial class UIShop : MonoBehaviour
 
     void OnChangeBuySkin(int index)
     {
+        ShowDefaults();
     }
 
     void ShowAdsCount()
     {
+        int cost = skinData.GetCostBuyByAds();
+        adsCountTxt.text = GameManager.Ins.WatchAdsCount + "/" + cost;
+        adsProgressFill.fillAmount = (float)GameManager.Ins.WatchAdsCount / cost;
     }
 
     void OnWatchRewardedAdDone(bool onDone)
