@@ -77,6 +77,7 @@ public static class Scenes
         ui.rewardPanel.moveTime = 1;
         ui.endGame.timeFillProgress = 1;
         ui.endGame.rewardBonusCoinValue = 100;
+        ui.endGame.callBack.gameObject.AddComponent<Animator>().endEvents[Animator.StringToHash("OpenBox")] = "OnAnimationEnd";
         ui.toast.timeIdle = 1;
         ui.toast.spawnPosY = -100;
         foreach (var popup in new MonoBehaviour[] { ui.shop, ui.endGame, ui.setting, ui.revive, ui.rewardPanel, ui.toast, ui.uiAdmin, ui.uiTutorial, ui.uiRating })

@@ -139,10 +139,12 @@ namespace UnityEngine
     }
 
     /// <summary>Keeps its parameters and the state last played; the state's normalizedTime advances
-    /// by speed each second.</summary>
+    /// by speed each second. endEvents (host-set, as the clips' events) name the method a state's
+    /// clip calls on this GameObject when it ends.</summary>
     public class Animator : Behaviour
     {
         public float speed = 1;
+        public readonly Dictionary<int, string> endEvents = new Dictionary<int, string>();
         readonly Dictionary<string, int> integers = new Dictionary<string, int>();
         AnimatorStateInfo state;
 
@@ -152,7 +154,13 @@ namespace UnityEngine
         public void Play(int stateNameHash) => state = new AnimatorStateInfo { shortNameHash = stateNameHash };
         public void Play(string stateName) => Play(StringToHash(stateName));
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => state;
-        void Update() => state.normalizedTime += Time.deltaTime * speed;
+        void Update()
+        {
+            bool running = state.normalizedTime < 1;
+            state.normalizedTime += Time.deltaTime * speed;
+            if (running && state.normalizedTime >= 1 && endEvents.TryGetValue(state.shortNameHash, out var method))
+                gameObject.SendMessage(method);
+        }
     }
 
     public class Material : Object { }

@@ -248,7 +248,7 @@ namespace UnityEngine
         }
 
         /// <summary>Unity's SendMessage: calls the method on every component that has it.</summary>
-        public void SendMessage(string methodName, object value)
+        public void SendMessage(string methodName, params object[] value)
         {
             foreach (var c in comps.ToArray()) Engine.Send(c, methodName, value);
         }

@@ -33,6 +33,7 @@ public class UIRevive : MonoBehaviour
                 // Stops the countdown so its completion cannot call Skip after the revive.
                 reviveAdsTween?.Kill();
                 UIController.Ins.CloseUI(UIID.Revive);
+                MapController.Ins.ContinueMap();
             }
         });
     }

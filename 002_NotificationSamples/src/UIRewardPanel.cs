@@ -58,6 +58,7 @@ public class UIRewardPanel : MonoBehaviour
                 PlayerPrefs.Save();
 
                 UIController.Ins.CloseUI(UIID.RewardPanel);
+                UIController.Ins.OpenUI(UIID.Victory);
             }
         });
     }
@@ -99,8 +100,8 @@ public class UIRewardPanel : MonoBehaviour
     /// </summary>
     private int GetIndexOfValue(float v)
     {
-        float elapsedPer = v / (rangeValues[^1] - rangeValues[0]);
-        int left = Mathf.FloorToInt(elapsedPer * rangeValues.Count);
+        float elapsedPer = (v - rangeValues[0]) / (rangeValues[^1] - rangeValues[0]);
+        int left = Mathf.Clamp(Mathf.FloorToInt(elapsedPer * (rangeValues.Count - 1)), 0, rangeValues.Count - 1);
         int right = left + 1;
 
         // With no right neighbour, left is returned without a distance check.
