@@ -44,6 +44,7 @@ public static class Scenes
         Set(manager, "loadingScreen", loading.gameObject);
         Root<FirebaseRemoteConfig>("FirebaseRemoteConfig");
         Set(Root<AppsFlyerInit>("AppsFlyer"), "appsFlyerKey", "appsflyer-dev-key", "iosAppId", "0");
+        Root<Notifications>("Notifications");
         foreach (var root in roots) root.AddComponent<DontDestroyOnload>();
         Activate();
     }

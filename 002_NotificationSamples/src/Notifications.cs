@@ -41,6 +41,7 @@ public class Notifications : Singleton<Notifications>
 
     private void Start()
     {
+        InitNotificationChannel();
     }
 
     /// <summary>
@@ -49,10 +50,17 @@ public class Notifications : Singleton<Notifications>
     /// </summary>
     void OnApplicationFocus(bool hasFocus)
     {
+        if (!hasFocus || !manager.Initialized) return;
+        IGameNotification notification = manager.GetLastNotification();
+        if (notification == null) return;
+        OnNotificationClicked?.Invoke(notification);
+        AnalyticUtils.LogEvent(EventName.Notifications_Click);
     }
 
     private void InitNotificationChannel()
     {
+        manager.Initialize(new GameNotificationChannel(mainChannel, mainChannelName, mainChannelDescription),
+            new GameNotificationChannel(reminderChannel, reminderChannelName, reminderChannelDescription));
     }
 
     /// <summary>
@@ -61,21 +69,42 @@ public class Notifications : Singleton<Notifications>
     /// </summary>
     private void SendNotification(int? id, string title, string body, DateTime? deliveryTime, TimeSpan? repeatTime, int? badgeNumber = null, bool reschedule = false, string channelId = mainChannel, string smallIcon = smallNotificationName, string largeIcon = largeNotificationName)
     {
-
+        IGameNotification notification = manager.CreateNotification();
+        notification.Id = id;
+        notification.Title = title;
+        notification.Body = body;
+        notification.DeliveryTime = deliveryTime;
+        notification.RepeatInterval = repeatTime;
+        notification.BadgeNumber = badgeNumber;
+        notification.Group = channelId;
+        notification.SmallIcon = smallIcon;
+        notification.LargeIcon = largeIcon;
+        if (reschedule && id.HasValue)
+        {
+            manager.CancelNotification(id.Value);
+        }
+        manager.ScheduleNotification(notification);
     }
 
     public void CancelAllNotifications()
     {
+        manager.CancelAllNotifications();
     }
+    /// <summary>
+    /// A notification of the same id is replaced.
+    /// </summary>
     public void ScheduleNotification(DateTime deliveryTime, string title, string body, int id)
     {
+        SendNotification(id, title, body, deliveryTime, null, reschedule: true);
     }
 
     public void ScheduleNotificationRepeating(DateTime? deliveryTime, TimeSpan repeatTime, string title, string body, int id)
     {
+        SendNotification(id, title, body, deliveryTime, repeatTime, reschedule: true, channelId: reminderChannel);
     }
 
     public void CancelNotification(int id)
     {
+        manager.CancelNotification(id);
     }
 }
