@@ -58,6 +58,10 @@ public static class Scenes
         Set(Root<SoundManager>("SoundManager"), "clickSound", Resources.Load<AudioClip>("Sounds/Click"));
         Root<MapReward>("MapReward");
         Set(Root<MapController>("Map"), "zStart", 10f, "showBonusFxCount", 3, "scaleSizeFx", 1.2f);
+        var vfx = Root<VfxController>("Vfx");
+        Set(vfx, "timeMoveTrailMoney", 0.5f);
+        Get<ParticleSystem>(vfx, "fxCollectMoney").gameObject.AddComponent<AutoDisableItem>().timeExist = 1;
+        Get<GameObject>(vfx, "trailMoney").AddComponent<PoolItem>();
 
         var ui = Root<UIController>("Canvas");
         var hud = ui.gamePlay;

@@ -319,6 +319,14 @@ namespace UnityEngine
             if (co.Step()) Engine.coroutines.Add(co);
             return co;
         }
+
+        public void Invoke(string methodName, float time) => StartCoroutine(InvokeLater(methodName, time));
+
+        IEnumerator InvokeLater(string methodName, float time)
+        {
+            yield return new WaitForSeconds(time);
+            Engine.Send(this, methodName);
+        }
     }
 
     public class YieldInstruction { }

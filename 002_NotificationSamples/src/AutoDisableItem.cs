@@ -12,9 +12,11 @@ public class AutoDisableItem : PoolItem
 
     private void OnEnable()
     {
+        Invoke(nameof(Disable), timeExist);
     }
 
     private void Disable()
     {
+        gameObject.SetActive(false);
     }
 }

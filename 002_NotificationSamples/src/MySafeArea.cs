@@ -24,6 +24,7 @@ public class MySafeArea : UIBehaviour
 
     protected override void Start()
     {
+        UpdateSafeArea();
     }
 
     /// <summary>
@@ -32,5 +33,25 @@ public class MySafeArea : UIBehaviour
     [ContextMenu("Update Safe Area")]
     public void UpdateSafeArea()
     {
+        if (!cachedRectTransformSet)
+        {
+            cachedRectTransform = GetComponent<RectTransform>();
+            cachedRectTransformSet = true;
+        }
+        Rect safe = Screen.safeArea;
+        Vector2 anchorMin = cachedRectTransform.anchorMin;
+        Vector2 anchorMax = cachedRectTransform.anchorMax;
+        if (horizontal)
+        {
+            anchorMin.x = Mathf.Clamp(safe.x / Screen.width, horizontalRange.x, horizontalRange.y);
+            anchorMax.x = Mathf.Clamp((safe.x + safe.width) / Screen.width, horizontalRange.x, horizontalRange.y);
+        }
+        if (vertical)
+        {
+            anchorMin.y = Mathf.Clamp(safe.y / Screen.height, verticalRange.x, verticalRange.y);
+            anchorMax.y = Mathf.Clamp((safe.y + safe.height) / Screen.height, verticalRange.x, verticalRange.y);
+        }
+        cachedRectTransform.anchorMin = anchorMin;
+        cachedRectTransform.anchorMax = anchorMax;
     }
 }

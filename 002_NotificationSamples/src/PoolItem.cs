@@ -10,5 +10,7 @@ public class PoolItem : MonoBehaviour
     /// </summary>
     private void Reset()
     {
+        m_transform = transform;
+        m_Obj = gameObject;
     }
 }

@@ -8,14 +8,31 @@ public class Poolers : Singleton<Poolers>
     /// </summary>
     private Dictionary<GameObject, List<PoolItem>> pool;
 
+    /// <summary>
+    /// An inactive item of this prefab from the pool, else a new one; handed back active.
+    /// </summary>
     public PoolItem GetObject(GameObject obj)
     {
-        return null;
+        pool ??= new Dictionary<GameObject, List<PoolItem>>();
+        if (!pool.TryGetValue(obj, out List<PoolItem> items))
+        {
+            pool[obj] = items = new List<PoolItem>();
+        }
+        PoolItem item = items.Find(i => !i.m_Obj.activeSelf);
+        if (item == null)
+        {
+            item = Instantiate(obj).GetComponent<PoolItem>();
+            items.Add(item);
+        }
+        item.m_Obj.SetActive(true);
+        return item;
     }
 
     public PoolItem GetObject(GameObject obj, Transform parent)
     {
-        return null;
+        PoolItem item = GetObject(obj);
+        item.m_transform.SetParent(parent, false);
+        return item;
     }
 
     /// <summary>
@@ -23,12 +40,22 @@ public class Poolers : Singleton<Poolers>
     /// </summary>
     public PoolItem GetObject(GameObject obj, Vector3 pos, Quaternion rot)
     {
-        return null;
+        PoolItem item = GetObject(obj);
+        item.m_transform.position = pos;
+        return item;
     }
     public void ClearItem(GameObject obj)
     {
+        if (pool == null || !pool.TryGetValue(obj, out List<PoolItem> items)) return;
+        items.ForEach(item => Destroy(item.m_Obj));
+        pool.Remove(obj);
     }
     public void ClearPools()
     {
+        if (pool == null) return;
+        foreach (GameObject obj in new List<GameObject>(pool.Keys))
+        {
+            ClearItem(obj);
+        }
     }
 }
