@@ -47,9 +47,10 @@ namespace UnityEngine
         /// <summary>Destroys every object and clears every engine state (for tests).</summary>
         public static void Reset()
         {
-            foreach (var c in components.Where(c => c is Transform && c.transform.parent == null).ToList())
-                c.gameObject.DestroyTree();
-            components.Clear();
+            // Again while teardown handlers create objects (a singleton found missing makes a new one).
+            while (components.Count > 0)
+                foreach (var c in components.Where(c => c is Transform && c.transform.parent == null).ToList())
+                    c.gameObject.DestroyTree();
             coroutines.Clear();
             posted.Clear();
             DG.Tweening.DOTween.Clear();

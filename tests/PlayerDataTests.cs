@@ -91,6 +91,7 @@ public class HudTests : GameTest
 
         Assert.True(ui.setting.gameObject.activeSelf && ui.shop.gameObject.activeSelf);
         Assert.Equal(2, Logs.FindAll(l => l == "PlayOneShot Click").Count);
+        Assert.Equal(2, Logs.FindAll(l => l == "Handheld.Vibrate").Count);
         Assert.Contains("LogEvent MAIN_CLICK_SHOP | ", Logs);
     }
 }

@@ -54,6 +54,7 @@ public partial class UIGamePlay : MonoBehaviour
     private void ShowSkinPopup()
     {
         SoundManager.Ins.PlayEffectSound(SoundManager.Ins.clickSound);
+        HapticManager.Ins.MediumImpact();
         UIController.Ins.OpenUI(UIID.SkinPopup);
     }
     public void RemoveAds()
@@ -67,6 +68,7 @@ public partial class UIGamePlay : MonoBehaviour
     private void ShowSettingPopup()
     {
         SoundManager.Ins.PlayEffectSound(SoundManager.Ins.clickSound);
+        HapticManager.Ins.MediumImpact();
         UIController.Ins.OpenUI(UIID.Setting);
     }
 
