@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Linq;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;
@@ -212,11 +211,11 @@ public class UIEndGame : MonoBehaviour
 	/// </summary>
 	public void OnCompleteAnimationFx()
 	{
-		var unlocks = GameManager.Ins.PlayerUnlockSkins;
-		var lockedSkins = Enumerable.Range(0, UIController.Ins.shop.skinData.infos.Count).Where(i => !unlocks.Contains(i)).ToList();
+		var lockedSkins = UIController.Ins.shop.GetLockedSkins();
 		if (lockedSkins.Count > 0)
 		{
 			int skin = lockedSkins[UnityEngine.Random.Range(0, lockedSkins.Count)];
+			var unlocks = GameManager.Ins.PlayerUnlockSkins;
 			unlocks.Add(skin);
 			GameManager.Ins.PlayerUnlockSkins = unlocks;
 			GameManager.Ins.PlayerEquipSkinIndex = skin;

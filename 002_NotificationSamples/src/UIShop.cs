@@ -78,7 +78,7 @@ public partial class UIShop : MonoBehaviour
         StartCoroutine(IUnlockSkin(new List<int>(), -1));
     }
 
-    List<int> GetLockedSkins()
+    public List<int> GetLockedSkins()
     {
         return Enumerable.Range(0, skinData.infos.Count).Where(i => !GameManager.Ins.PlayerUnlockSkins.Contains(i)).ToList();
     }
