@@ -20,20 +20,22 @@ public static class Scenes
     /// <summary>Registers the prefabs and loads LoadingScene, as Unity does at launch.</summary>
     public static void Launch()
     {
-        Resources.Register("Stages/Normal", Stage("Stage", false));
-        Resources.Register("Stages/Bonus", Stage("BonusStage", true));
+        Stage("Stages/Normal", "Stage", false);
+        Stage("Stages/Bonus", "BonusStage", true);
         if (!installed) SceneManager.sceneLoaded += (scene, mode) => (scene.name == SceneName.LOADING_SCENE ? (Action)BuildLoading : BuildMain)();
         installed = true;
         SceneManager.LoadScene(SceneName.LOADING_SCENE);
     }
 
-    static GameObject Stage(string name, bool isBonus)
+    /// <summary>A stage prefab: registered, it is an asset that runs nothing, so it is made active as its clones must be.</summary>
+    static void Stage(string path, string name, bool isBonus)
     {
         var stage = new GameObject(name);
         stage.SetActive(false);
         var script = Wire(stage.AddComponent<StageScript>());
         Set(script, "isBonusStage", isBonus);
-        return stage;
+        Resources.Register(path, stage);
+        stage.SetActive(true);
     }
 
     static void BuildLoading()
@@ -80,6 +82,7 @@ public static class Scenes
         ui.rewardPanel.rangeValues = new() { 0, 100, 200, 300, 400 };
         ui.rewardPanel.maxBorder = 400;
         ui.rewardPanel.moveTime = 1;
+        ui.rewardPanel.timeShowSkipBtn = 2;
         ui.endGame.timeFillProgress = 1;
         ui.endGame.rewardBonusCoinValue = 100;
         ui.endGame.callBack.gameObject.AddComponent<Animator>().endEvents[Animator.StringToHash("OpenBox")] = "OnAnimationEnd";

@@ -41,6 +41,22 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void TheFirstStagePlayerWearsTheEquippedSkinAndFollowsTheShop()
+    {
+        var items = OpenShop(0);
+        var player = Scenes.Get<List<StageScript>>(MapController.Ins, "_stages")[0].player;
+        var skins = Scenes.Get<List<Material>>(player, "characterSkins");
+        var renderer = Scenes.Get<SkinnedMeshRenderer>(player, "meshRenderer");
+        Assert.True(player.gameObject.activeInHierarchy);
+        Assert.Same(skins[0], renderer.sharedMaterial);
+
+        GameManager.Ins.PlayerUnlockSkins = new List<int> { 0, 1 };
+        items[1].skinBtn.onClick.Invoke();
+
+        Assert.Same(skins[1], renderer.sharedMaterial);
+    }
+
+    [Fact]
     public void TooFewCoinsBuyNothing()
     {
         OpenShop(499);
