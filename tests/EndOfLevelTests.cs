@@ -86,6 +86,9 @@ public class RewardPanelTests : GameTest
         ui.OpenUI(UIID.RewardPanel);
         ui.rewardPanel.Open(100);
         Tick();
+        Assert.False(ui.rewardPanel.skipBtn.gameObject.activeSelf);
+        Tick(61);
+        Assert.True(ui.rewardPanel.skipBtn.gameObject.activeSelf);
 
         ui.rewardPanel.skipBtn.onClick.Invoke();
 

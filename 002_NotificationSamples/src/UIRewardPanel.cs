@@ -17,6 +17,7 @@ public class UIRewardPanel : MonoBehaviour
     public float moveTime;
     public int timeShowSkipBtn;
     private Tween rewardTween;
+    private Tween skipTween;
     private int baseRewardValue;
     public int BaseRewardValue => baseRewardValue;
     private float currentValue;
@@ -68,6 +69,8 @@ public class UIRewardPanel : MonoBehaviour
         baseRewardValue = rewardValue;
         rewardTxt.text = baseRewardValue.ToString();
         skipBtn.gameObject.SetActive(false);
+        skipTween?.Kill();
+        skipTween = DOVirtual.DelayedCall(timeShowSkipBtn, () => skipBtn.gameObject.SetActive(true));
 
         rewardTween?.Kill();
         rewardSeq?.Kill();
