@@ -399,7 +399,7 @@ namespace UnityEngine
             if (!assets.TryGetValue(path, out var asset))
             {
                 var dir = Path.Combine(Application.dataPath, "Resources", Path.GetDirectoryName(path) ?? "");
-                var file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+                var file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault(f => !f.EndsWith(".meta")) : null;
                 if (typeof(ScriptableObject).IsAssignableFrom(type) && file != null)
                 {
                     asset = (Object)Activator.CreateInstance(type, true);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,13 +9,22 @@ public class MapTests : GameTest
     private static List<StageScript> Stages => Scenes.Get<List<StageScript>>(MapController.Ins, "_stages");
 
     [Fact]
-    public void LevelsPickTheirMapsInOrderAndWrap()
+    public void LevelsPickTheirMapsInOrderAndWrapPastMetaFiles()
     {
         LaunchToMainScene();
         var map = MapController.Ins;
+        var levels = Directory.GetFiles(Path.Combine(Application.dataPath, "Resources", "Levels"));
+        foreach (var file in levels) File.WriteAllText(file + ".meta", "guid: 0");
 
-        Assert.Equal(new[] { "Map1", "Map1", "Map2", "Map3", "Map1" },
-            new[] { 0, 1, 2, 3, 4 }.Select(level => map.InitMap(level).name));
+        try
+        {
+            Assert.Equal(new[] { "Map1", "Map1", "Map2", "Map3", "Map1" },
+                new[] { 0, 1, 2, 3, 4 }.Select(level => map.InitMap(level).name));
+        }
+        finally
+        {
+            foreach (var file in levels) File.Delete(file + ".meta");
+        }
     }
 
     [Fact]

@@ -99,8 +99,8 @@ public class MapController : Singleton<MapController>
     }
 
     /// <summary>
-    /// Collects resource paths for every file under each subfolder of the Levels folder, then picks
-    /// one by level number.
+    /// Collects resource paths for every file under each subfolder of the Levels folder, meta files
+    /// aside, then picks one by level number.
     /// </summary>
     private MapLevel LoadMapLevel(int level)
     {
@@ -112,7 +112,7 @@ public class MapController : Singleton<MapController>
 
         foreach (var directory in directories)
         {
-            string[] filePaths = System.IO.Directory.GetFiles(directory).OrderBy(f => f).ToArray();
+            string[] filePaths = System.IO.Directory.GetFiles(directory).Where(f => !f.EndsWith(".meta")).OrderBy(f => f).ToArray();
             foreach (var filePath in filePaths)
             {
                 int index = filePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
