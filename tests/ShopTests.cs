@@ -41,7 +41,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void TheFirstStagePlayerWearsTheEquippedSkinAndFollowsTheShop()
+    public void TheFirstStagePlayerWearsTheEquippedSkinAndFollowsTheShopUntilDestroyed()
     {
         var items = OpenShop(0);
         var player = Scenes.Get<List<StageScript>>(MapController.Ins, "_stages")[0].player;
@@ -52,7 +52,10 @@ public class ShopTests : GameTest
 
         GameManager.Ins.PlayerUnlockSkins = new List<int> { 0, 1 };
         items[1].skinBtn.onClick.Invoke();
+        Assert.Same(skins[1], renderer.sharedMaterial);
 
+        Object.Destroy(player.gameObject);
+        items[0].skinBtn.onClick.Invoke();
         Assert.Same(skins[1], renderer.sharedMaterial);
     }
 

@@ -16,14 +16,18 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        // The handler is added here and never removed, so GameManager keeps a reference after this
-        // object is destroyed.
+        // The handler is added here and removed in OnDestroy.
         GameManager.Instance.OnChangePlayerSkin += OnChangePlayerSkin;
         int index = GameManager.Instance.PlayerEquipSkinIndex;
         if (index >= 0 && index < characterSkins.Count)
         {
             OnChangePlayerSkin(index);
         }
+    }
+
+    private void OnDestroy()
+    {
+        GameManager.Instance.OnChangePlayerSkin -= OnChangePlayerSkin;
     }
 
     private void OnChangePlayerSkin(int index)
