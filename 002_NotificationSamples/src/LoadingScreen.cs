@@ -17,6 +17,7 @@ public class LoadingScreen : MonoBehaviour {
     float _timeChangeTxt;
 
     bool _isShowAOA;
+    bool _isLoadRequested;
 
     void Awake() {
       Screen.orientation = ScreenOrientation.Portrait;
@@ -56,12 +57,13 @@ public class LoadingScreen : MonoBehaviour {
 
         {
             _waitTime -= Time.deltaTime;
-            // From here on this branch runs every frame, so DeferredLoad is requested again each
-            // frame.
+            // From here on this branch runs every frame; DeferredLoad is requested on the first.
             if (_waitTime <= 0)
             {
                 _waitTime = 0;
                 UpdateProgressBar(1);
+                if (_isLoadRequested) return;
+                _isLoadRequested = true;
                 GameScense.LOBBY.DeferredLoad(delayTime: 1f, showLoading: false, progressCb: (value, isComplete) =>
                 {
                     UpdateProgressBar(value);
