@@ -43,8 +43,8 @@ public class ShopItem : MonoBehaviour
         onSelectNotUnlockSkin = onSelectNotUnlock;
         skinIndex = index;
         OnChangeSelectSkin(0);
-        OnChangeSelectNotUnlockSkin(0);
         OnChangeOnBuy(0);
+        OnChangeSelectNotUnlockSkin(0);
         skinIm.sprite = info;
     }
 
