@@ -73,7 +73,7 @@ public class RewardPanelTests : GameTest
         // The sweep has ended at the right border, where the multiplier is 2.
         Assert.Equal(200, GameManager.Ins.PlayerCoin);
         Assert.False(ui.rewardPanel.gameObject.activeSelf);
-        Assert.True(ui.endGame.winUi.activeSelf);
+        Assert.True(ui.endGame.gameObject.activeSelf && ui.endGame.winUi.activeSelf);
         Assert.Equal(0.35f, GameManager.Ins.PlayerRewardProgress, 3);
         Assert.Equal("100", ui.endGame.rewardTxt.text);
     }
