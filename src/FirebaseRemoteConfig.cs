@@ -51,9 +51,9 @@ public class FirebaseRemoteConfig : Singleton<FirebaseRemoteConfig>
         inited = true;
         // A player still on level 1 is a new player; whichever of this or a successful fetch comes
         // first ends loading.
-        IdleEventManager.Ins.state.AddListener(tt =>
+        IdleEventManager.Ins.state.AddListener(state =>
         {
-            if (tt == IdleEventManager.State.AfterLoadPlayerData)
+            if (state == IdleEventManager.State.AfterLoadPlayerData)
             {
                 EndLoad(GameManager.Ins.PlayerCurLevel == 1);
             }

@@ -159,14 +159,14 @@ public class MapController : Singleton<MapController>
         foreach (var stageScript in _stages)
         {
             StageScript stage = stageScript.GetComponent<StageScript>();
-            Vector3 camPos = stage.player.transform.position;
+            Vector3 playerPos = stage.player.transform.position;
             Vector3 shadowPos = objShadow.transform.position;
             Vector3 playerOffset = stage.player.transform.localPosition;
             playerOffset.x = 0;
         
             // Time divided by speed, then multiplied by the same speed, gives back the z gap
             // between player and shadow; a speed of zero divides by zero.
-            float timeDeltaMoveForStage = (camPos.z - shadowPos.z) / GetCurrentSpeed();
+            float timeDeltaMoveForStage = (playerPos.z - shadowPos.z) / GetCurrentSpeed();
             float posOffsetZBetweenShadowAndPlayer = GetCurrentSpeed() * timeDeltaMoveForStage;
             // Only players ahead of the shadow by more than 0.01 are tweened back towards it over
             // 0.1 s.

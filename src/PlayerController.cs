@@ -51,11 +51,11 @@ public class PlayerController : MonoBehaviour
         animator.speed = currentScale;
     }
 
-    public void Init(int aminNumber)
+    public void Init(int animNumber)
     {
         // Snaps the player to the ground plane, keeping x and z.
         transform.position = new Vector3(transform.position.x,0,transform.position.z);
-        animator.SetInteger("AnimNumber", aminNumber);
+        animator.SetInteger("AnimNumber", animNumber);
     }
 
     public void MovePlayer(float currentScale)

@@ -60,13 +60,13 @@ public class PlayerTutorial : MonoBehaviour
         animator.speed = currentScale;
     }
 
-    public void Init(int aminNumber)
+    public void Init(int animNumber)
     {
         // Sets the tutorial character's height to 0.25 and starts both animator parameters with
         // the same number.
         transform.position = new Vector3(transform.position.x,0.25f,transform.position.z);
-        animator.SetInteger("AnimNumber", aminNumber);
-        animator.SetInteger("AminNumberDance", aminNumber);
+        animator.SetInteger("AnimNumber", animNumber);
+        animator.SetInteger("AminNumberDance", animNumber);
     }
 
     private void ShowSuggestDirection(bool isLeft)

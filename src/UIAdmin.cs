@@ -36,7 +36,7 @@ public class UIAdmin : MonoBehaviour
 	private void Awake()
 	{
 		btnClose.onClick.AddListener(BtnCloseOnClick);
-		ifPassword.onValueChanged.AddListener(IfPasswordOValueChanged);
+		ifPassword.onValueChanged.AddListener(IfPasswordOnValueChanged);
 	}
 
 	private void OnEnable()
@@ -59,7 +59,7 @@ public class UIAdmin : MonoBehaviour
 	/// <summary>
 	/// The tuning view opens only for the serialized password.
 	/// </summary>
-	private void IfPasswordOValueChanged(string value)
+	private void IfPasswordOnValueChanged(string value)
 	{
 		if (value != password) return;
 		objShowPW.SetActive(false);

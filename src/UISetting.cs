@@ -112,13 +112,13 @@ public class UISetting : MonoBehaviour
     /// <summary>
     /// Counts clicks on the version button. Nothing in this class reads the count.
     /// </summary>
-    private void Settings()
+    private void CountClickVersion()
     {
         _countClickVersion++;
     }
 
     private void btnVersionOnClick()
     {
-        Settings();
+        CountClickVersion();
     }
 }

@@ -17,7 +17,7 @@ public class VfxController : Singleton<VfxController>
 
     private void Start()
     {
-        UpdateTrailPointsSafeAre();
+        UpdateTrailPointsSafeArea();
     }
 
     public void ShowFxCollectMoney(Vector3 position)
@@ -43,7 +43,7 @@ public class VfxController : Singleton<VfxController>
         });
     }
 
-    private void UpdateTrailPointsSafeAre()
+    private void UpdateTrailPointsSafeArea()
     {
         Rect safe = Screen.safeArea;
         Vector3 min = GameManager.Ins.cam.ScreenToWorldPoint(new Vector3(safe.x, safe.y));
