@@ -1,7 +1,6 @@
 using Firebase.Analytics;
 using System.Collections.Generic;
 using System.Linq;
-using static AnalyticUtils;
 public class AnalyticUtils : Singleton<AnalyticUtils>
 {
     /// <summary>

@@ -108,7 +108,6 @@ public class FirebaseRemoteConfig : Singleton<FirebaseRemoteConfig>
     public void Reset()
     {
         loaded = false;
-        loaded = false;
     }
 
     /// <summary>
@@ -116,16 +115,15 @@ public class FirebaseRemoteConfig : Singleton<FirebaseRemoteConfig>
     /// </summary>
     void LoadRemoteConfig(bool firebaseReady)
     {
-            var ff = new ConfigSettings()
+            Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.SetConfigSettingsAsync(new ConfigSettings
             {
                 MinimumFetchIntervalInMilliseconds = 20000
-            };
-            Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.SetConfigSettingsAsync(ff);
+            });
             // Defaults come from the current variables, so locally loaded values act as fallbacks.
             Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.SetDefaultsAsync(FirebaseVariable.Ins.GetVariableDic())
                 .ContinueWithOnMainThread(task =>
                 {
-                    Logger.Log("RC "+ "remote default loaded");;
+                    Logger.Log("RC remote default loaded");
                     Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.FetchAndActivateAsync().ContinueWithOnMainThread(FetchComplete);
                 });
     }

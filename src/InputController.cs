@@ -33,23 +33,17 @@ public class InputController : Singleton<InputController>
     {
         if(Input.GetMouseButtonDown(0))
         {
-            {
-                MouseDown();
-            }
+            MouseDown();
         }
         
         if(Input.GetMouseButton(0))
         {
-            {
-                MouseDrag();
-            }
+            MouseDrag();
         }
 
         if(Input.GetMouseButtonUp(0))
         {
-            {
-                MouseUp();
-            }
+            MouseUp();
         }
     }
     void ProcessForMobile()

@@ -156,9 +156,8 @@ public class MapController : Singleton<MapController>
     {
         if (_stages == null) return;
 
-        foreach (var stageScript in _stages)
+        foreach (var stage in _stages)
         {
-            StageScript stage = stageScript.GetComponent<StageScript>();
             Vector3 playerPos = stage.player.transform.position;
             Vector3 shadowPos = objShadow.transform.position;
             Vector3 playerOffset = stage.player.transform.localPosition;

@@ -10,7 +10,7 @@ public class UITutorial : MonoBehaviour
     /// Reads the static BadCollect.inTuto flag, so every UITutorial instance reports the same
     /// tutorial state.
     /// </summary>
-    public bool IsOnShowTutorial { get { return BadCollect.inTuto == true;} }
+    public bool IsOnShowTutorial { get { return BadCollect.inTuto;} }
 
     private void OnEnable()
     {
